@@ -18,6 +18,7 @@ namespace Welletec.Pilot.SDK.Controls3.ObjectCardView.ReferenceBook
     using System.Windows.Data;
 
     using Welletec.Pilot.Theme.Tools;
+    using IDataObject = Welletec.Pilot.SDK.IDataObject;
 
     internal static class ReferenceBookComboBoxBehavior
     {

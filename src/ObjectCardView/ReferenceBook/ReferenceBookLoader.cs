@@ -13,6 +13,8 @@ namespace Welletec.Pilot.SDK.Controls3.ObjectCardView.ReferenceBook
     using System.Linq;
     using System.Windows;
 
+    using IDataObject = Welletec.Pilot.SDK.IDataObject;
+
     public class ReferenceBookLoader : IObserver<IDataObject>, IDisposable
     {
         public class ReferenceBookLoadedEventArgs : EventArgs
