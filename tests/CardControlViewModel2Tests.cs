@@ -115,6 +115,10 @@ namespace Welletec.Pilot.SDK.Controls3.Tests
             Assert.Equal(picked.Select(id => id.ToString()), (string[])field.Value);
             Assert.Equal("D-1", field.ElementBookTitle);
 
+            _dialog.ChosenObjects.Clear();
+            field.ShowElementBookViewCommand.Execute(null);
+            Assert.Equal(picked.Count, ((string[])field.Value).Length);
+
             Assert.False(Field(AttributeType.ElementBook, "").IsElementBookEnabled);
         }
 

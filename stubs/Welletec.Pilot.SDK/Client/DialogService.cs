@@ -28,8 +28,14 @@ namespace Welletec.Pilot.SDK.Stubs
         public IEnumerable<IDataObject> ShowReferenceBookDialog(string configuration, string title, IPilotDialogOptions options) =>
             Pick(_repository.Held(ChosenObjects), options);
 
-        public IEnumerable<IDataObject> ShowElementBookDialog(string configuration, string title, IPilotDialogOptions options) =>
-            Pick(_repository.Held(ChosenObjects), options);
+        /// <summary>
+        /// A cancelled element book dialog gives null, as its caller expects.
+        /// </summary>
+        public IEnumerable<IDataObject> ShowElementBookDialog(string configuration, string title, IPilotDialogOptions options)
+        {
+            var picked = Pick(_repository.Held(ChosenObjects), options);
+            return picked.Any() ? picked : null;
+        }
 
         public IEnumerable<IOrganisationUnit> ShowPositionSelectorDialog(IPilotDialogOptions options) =>
             Pick(_repository.OrganisationUnits.Where(u => ChosenPositions.Contains(u.Id)), options);
