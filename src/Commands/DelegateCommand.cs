@@ -1,31 +1,16 @@
 using System;
-using System.Windows.Input;
 
 namespace Welletec.Pilot.SDK.Controls3.Commands
 {
-    public class DelegateCommand : ICommand
+    public class DelegateCommand : DelegateCommand<object>
     {
-        private readonly Action _execute;
-
         public DelegateCommand(Action execute)
+            : base(_ => execute())
         {
-            _execute = execute ?? throw new ArgumentNullException(nameof(execute));
-        }
-
-        public event EventHandler CanExecuteChanged
-        {
-            add { }
-            remove { }
-        }
-
-        public bool CanExecute(object parameter)
-        {
-            return true;
-        }
-
-        public void Execute(object parameter)
-        {
-            _execute();
+            if (execute == null)
+            {
+                throw new ArgumentNullException(nameof(execute));
+            }
         }
     }
 }
