@@ -81,6 +81,10 @@ namespace Welletec.Pilot.SDK.Controls3.Tests
             field.ShowReferenceBookViewCommand.Execute(null);
 
             Assert.Equal("Bob; Cid", field.Value);
+
+            _dialog.ChosenPositions.Clear();
+            field.ShowReferenceBookViewCommand.Execute(null);
+            Assert.Equal("Bob; Cid", field.Value);
         }
 
         [Fact]

@@ -75,7 +75,7 @@ namespace Welletec.Pilot.SDK.Controls3.ObjectCardView
             _attributeFormatParser.TryParseElementBookConfiguration(Attribute.Configuration2(), out _elementBookConfiguration);
 
             _elementBookUtils = new ElementBookUtils(repository);
-            IsElementBookEnabled = _elementBookConfiguration.Description != null;
+            IsElementBookEnabled = _elementBookConfiguration?.Description != null;
             ShowElementBookTitleAsync(initValue);
         }
 
@@ -250,6 +250,9 @@ namespace Welletec.Pilot.SDK.Controls3.ObjectCardView
                     .WithParentWindow(GetActiveWindow());
 
                 var persons = _dialogService.ShowPositionSelectorDialog(positions).Select(x => GetEffectiveAttributeTitle(x.Id));
+                if (!persons.Any())
+                    return;
+
                 Value = string.Join("; ", persons);
                 return;
             }
@@ -317,6 +320,8 @@ namespace Welletec.Pilot.SDK.Controls3.ObjectCardView
             }
 
             var linkedObjects = await _repository.LoadObjectsAsync(value.Select(id => Guid.Parse(id)).ToArray());
+            if (attrValue != _value)
+                return;
 
             var attributeTitles = linkedObjects.Where(o => _elementBookUtils.CanCreateElementBook(o, _elementBookConfiguration.Description))
                 .Select(n => _elementBookUtils.GetEffectiveAttributeTitle(n, _elementBookConfiguration.Description.StringFormat));

@@ -24,6 +24,13 @@ namespace Welletec.Pilot.SDK.Controls3.ObjectCardView
         private static void OnEnableChanged(DependencyObject sender, DependencyPropertyChangedEventArgs e)
         {
             var buttonEdit = (ButtonEdit)sender;
+            if (!(bool)e.NewValue)
+            {
+                buttonEdit.LeftCommand = null;
+                buttonEdit.RightCommand = null;
+                return;
+            }
+
             buttonEdit.LeftCommandParameter = buttonEdit;
             buttonEdit.RightCommandParameter = buttonEdit;
 

@@ -29,7 +29,7 @@ namespace Welletec.Pilot.SDK.Controls3.ObjectCardView
         private static void OnPaste(object sender, DataObjectPastingEventArgs e)
         {
             var format = ToDataFormats(e.DataObject.GetDataPresent(ToDataFormats(TextDataFormat.UnicodeText)) ? TextDataFormat.UnicodeText : TextDataFormat.Text);
-            var text = ((string)e.DataObject.GetData(format)).Replace(Environment.NewLine, " ");
+            var text = ((string)e.DataObject.GetData(format)).ReplaceLineEndings(" ");
             var dataObject = new DataObject();
             dataObject.SetData(format, text);
             e.DataObject = dataObject;

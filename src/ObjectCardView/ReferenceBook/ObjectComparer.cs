@@ -1,6 +1,6 @@
 /*
  * Orders catalog objects for the picker: first by the type's Sort value, then by display name
- * through NaturalComparer, and finally by the difference of the two hash codes.
+ * through NaturalComparer, and finally by the two hash codes.
  */
 namespace Welletec.Pilot.SDK.Controls3.ObjectCardView.ReferenceBook
 {
@@ -35,7 +35,7 @@ namespace Welletec.Pilot.SDK.Controls3.ObjectCardView.ReferenceBook
                 return _direction * result;
             }
 
-            return _direction * (x.GetHashCode() - y.GetHashCode());
+            return _direction * x.GetHashCode().CompareTo(y.GetHashCode());
         }
 
         /// <summary>

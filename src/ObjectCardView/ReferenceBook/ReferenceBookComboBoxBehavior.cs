@@ -25,6 +25,9 @@ namespace Welletec.Pilot.SDK.Controls3.ObjectCardView.ReferenceBook
         public static readonly DependencyProperty ViewModelProperty =
             DependencyProperty.RegisterAttached("ViewModel", typeof(CardControlViewModel2), typeof(ReferenceBookComboBoxBehavior), new PropertyMetadata(null, OnViewModelChanged));
 
+        private static readonly DependencyProperty DetachProperty =
+            DependencyProperty.RegisterAttached("Detach", typeof(Action), typeof(ReferenceBookComboBoxBehavior));
+
         public static CardControlViewModel2 GetViewModel(DependencyObject obj)
         {
             return (CardControlViewModel2)obj.GetValue(ViewModelProperty);
@@ -36,8 +39,9 @@ namespace Welletec.Pilot.SDK.Controls3.ObjectCardView.ReferenceBook
         }
 
         /// <summary>
-        /// A target other than a ComboBox raises NotSupportedException. If the configuration does
-        /// not parse, no handlers are attached.
+        /// A target other than a ComboBox raises NotSupportedException. The handlers of an earlier
+        /// view model are removed first. If there is no view model or the configuration does not
+        /// parse, no handlers are attached.
         /// </summary>
         private static void OnViewModelChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
@@ -47,10 +51,11 @@ namespace Welletec.Pilot.SDK.Controls3.ObjectCardView.ReferenceBook
                 throw new NotSupportedException();
             }
 
+            (comboBox.GetValue(DetachProperty) as Action)?.Invoke();
             var viewModel = (CardControlViewModel2)e.NewValue;
 
             IReferenceBookConfiguration config;
-            if (!viewModel.AttributeFormatParser.TryParseReferenceBookConfiguration(viewModel.Attribute.Configuration2(), out config))
+            if (viewModel == null || !viewModel.AttributeFormatParser.TryParseReferenceBookConfiguration(viewModel.Attribute.Configuration2(), out config))
             {
                 return;
             }
@@ -59,7 +64,7 @@ namespace Welletec.Pilot.SDK.Controls3.ObjectCardView.ReferenceBook
             
             // A new loader is made on every opening, so the list is rebuilt from the repository
             // each time. The loading flag stays on until Completed fires.
-            comboBox.DropDownOpened += (o, a) =>
+            EventHandler opened = (o, a) =>
             {
                 ComboBoxEx.SetIsLoading(comboBox, true);
 
@@ -78,10 +83,11 @@ namespace Welletec.Pilot.SDK.Controls3.ObjectCardView.ReferenceBook
 
                 loader.Load(config.Source);
             };
+            comboBox.DropDownOpened += opened;
 
             // При выборе объекта из справочником: если в карточке есть поля, которые должны быть заполнены
             // атрибутами выбранного объекта, то заполяем их.
-            comboBox.SelectionChanged += (o, a) =>
+            SelectionChangedEventHandler selected = (o, a) =>
                                          {
                                              var selectedObject = comboBox.SelectedItem as ReferenceBookItem;
                                              if (selectedObject != null)
@@ -99,6 +105,12 @@ namespace Welletec.Pilot.SDK.Controls3.ObjectCardView.ReferenceBook
                                                  }
                                              }
                                          };
+            comboBox.SelectionChanged += selected;
+            comboBox.SetValue(DetachProperty, (Action)(() =>
+            {
+                comboBox.DropDownOpened -= opened;
+                comboBox.SelectionChanged -= selected;
+            }));
         }
 
         /// <summary>

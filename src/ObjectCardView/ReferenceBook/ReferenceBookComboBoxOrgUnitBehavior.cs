@@ -22,6 +22,9 @@ namespace Welletec.Pilot.SDK.Controls3.ObjectCardView.ReferenceBook
         public static readonly DependencyProperty ViewModelProperty =
             DependencyProperty.RegisterAttached("ViewModel", typeof(CardControlViewModel2), typeof(ReferenceBookComboBoxOrgUnitBehavior), new PropertyMetadata(null, OnViewModelChanged));
 
+        private static readonly DependencyProperty DetachProperty =
+            DependencyProperty.RegisterAttached("Detach", typeof(Action), typeof(ReferenceBookComboBoxOrgUnitBehavior));
+
         public static CardControlViewModel2 GetViewModel(DependencyObject obj)
         {
             return (CardControlViewModel2)obj.GetValue(ViewModelProperty);
@@ -33,7 +36,8 @@ namespace Welletec.Pilot.SDK.Controls3.ObjectCardView.ReferenceBook
         }
 
         /// <summary>
-        /// The configuration is parsed only to read IsEditable; no other setting is used here.
+        /// The configuration is parsed only to read IsEditable; no other setting is used here. The
+        /// handler of an earlier view model is removed first.
         /// </summary>
         private static void OnViewModelChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
@@ -44,31 +48,39 @@ namespace Welletec.Pilot.SDK.Controls3.ObjectCardView.ReferenceBook
                 throw new NotSupportedException();
             }
 
+            (comboBox.GetValue(DetachProperty) as Action)?.Invoke();
             var viewModel = (CardControlViewModel2)e.NewValue;
 
             IReferenceBookConfiguration config;
-            if (!viewModel.AttributeFormatParser.TryParseReferenceBookConfiguration(viewModel.Attribute.Configuration2(), out config))
+            if (viewModel == null || !viewModel.AttributeFormatParser.TryParseReferenceBookConfiguration(viewModel.Attribute.Configuration2(), out config))
             {
                 return;
             }
 
             comboBox.IsReadOnly = !config.IsEditable;
 
-            comboBox.DropDownOpened += (o, a) =>
+            EventHandler opened = (o, a) =>
             {
                 comboBox.ItemsSource = GetCollectionView(viewModel.Repository);
             };
+            comboBox.DropDownOpened += opened;
+            comboBox.SetValue(DetachProperty, (Action)(() => comboBox.DropDownOpened -= opened));
         }
 
         /// <summary>
         /// The root unit's own title is never a category, so the root's direct positions get an
-        /// empty path. One grouping level is added per path depth. Returns null when the structure
-        /// yields no positions.
+        /// empty path. One grouping level is added per path depth. Returns null when there is no
+        /// organisation unit or the structure yields no positions.
         /// </summary>
         private static IEnumerable GetCollectionView(IObjectsRepository repository)
         {
             var items = new List<ReferenceBookOrgUnitItem>();
             var organisationUnit = repository.GetOrganisationUnits().FirstOrDefault();
+            if (organisationUnit == null)
+            {
+                return null;
+            }
+
             BuildReferenceBookItems(repository, GetSortedChildren(organisationUnit, repository), items, new string[] { });
 
             if (items.Any())

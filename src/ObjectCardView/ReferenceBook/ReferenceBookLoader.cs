@@ -31,6 +31,7 @@ namespace Welletec.Pilot.SDK.Controls3.ObjectCardView.ReferenceBook
 
         private Guid _sourceId;
         private IDisposable _subscription;
+        private readonly ConcurrentBag<IDisposable> _childSubscriptions = new ConcurrentBag<IDisposable>();
         /// <summary>
         /// _loaded holds the accepted objects. _toLoad serves as a concurrent set of requested ids,
         /// and its byte values are not used.
@@ -61,13 +62,19 @@ namespace Welletec.Pilot.SDK.Controls3.ObjectCardView.ReferenceBook
         /// <summary>
         /// Trace: Load(S) leaves {S} pending. S arrives with children c1 and c2, so pending becomes
         /// {c1, c2}. Each arrival removes its own id, and the arrival that empties the set
-        /// completes the load. Objects rejected by the filter are not kept, and their children are
-        /// never requested.
+        /// completes the load; an object that was not pending completes nothing. Objects rejected
+        /// by the filter are not kept, and their children are never requested.
         /// </summary>
         public void OnNext(IDataObject value)
         {
+            byte dummy;
             if (_loaded.ContainsKey(value.Id))
             {
+                if (_toLoad.TryRemove(value.Id, out dummy) && !_toLoad.Any())
+                {
+                    OnCompleted();
+                }
+
                 return;
             }
 
@@ -78,8 +85,7 @@ namespace Welletec.Pilot.SDK.Controls3.ObjectCardView.ReferenceBook
                 _loaded[value.Id] = obj;
             }
 
-            byte dummy;
-            _toLoad.TryRemove(value.Id, out dummy);
+            var pending = _toLoad.TryRemove(value.Id, out dummy);
 
             if (match && ChildrenFilters.GetChildrenForListView(obj, _repository).Any())
             {
@@ -89,10 +95,10 @@ namespace Welletec.Pilot.SDK.Controls3.ObjectCardView.ReferenceBook
                     _toLoad[id] = 0;
                 }
 
-                _repository.SubscribeObjects2(toLoad.ToArray()).Subscribe(this);
+                _childSubscriptions.Add(_repository.SubscribeObjects2(toLoad.ToArray()).Subscribe(this));
             }
 
-            if (!_toLoad.Any())
+            if (pending && !_toLoad.Any())
             {
                 OnCompleted();
             }
@@ -117,6 +123,10 @@ namespace Welletec.Pilot.SDK.Controls3.ObjectCardView.ReferenceBook
         public void Dispose()
         {
             _subscription?.Dispose();
+            foreach (var subscription in _childSubscriptions)
+            {
+                subscription.Dispose();
+            }
         }
     }
 }

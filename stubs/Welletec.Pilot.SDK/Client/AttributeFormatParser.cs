@@ -1,7 +1,7 @@
 /*
  * Stand-in for the client program's attribute format parser: it reads an attribute's JSON
  * configuration with System.Text.Json. An empty or broken configuration parses to false and gives
- * an empty configuration.
+ * no configuration.
  */
 using System;
 using System.Collections.Generic;
@@ -21,13 +21,15 @@ namespace Welletec.Pilot.SDK.Stubs
 
         public bool TryParseReferenceBookConfiguration(string configuration, out IReferenceBookConfiguration referenceBookConfiguration)
         {
-            referenceBookConfiguration = Parse(configuration, out var parsed);
+            var result = Parse(configuration, out var parsed);
+            referenceBookConfiguration = parsed ? result : null;
             return parsed;
         }
 
         public bool TryParseElementBookConfiguration(string configuration, out IElementBookConfiguration elementBookConfiguration)
         {
-            elementBookConfiguration = Parse(configuration, out var parsed);
+            var result = Parse(configuration, out var parsed);
+            elementBookConfiguration = parsed ? result : null;
             return parsed;
         }
 
