@@ -47,8 +47,6 @@ namespace Welletec.Pilot.SDK.Controls3.ObjectCardView
             AutoComplete = autoComplete ?? throw new ArgumentNullException(nameof(autoComplete));
             Attribute = attribute ?? throw new ArgumentNullException(nameof(attribute));
             _type = type;
-            _repository = repository;
-            _attributeFormatParser = attributeFormatParser;
             EditMode = editMode;
 
             _originalValue = DValue.GetDValue(initValue);
@@ -283,8 +281,7 @@ namespace Welletec.Pilot.SDK.Controls3.ObjectCardView
         {
             if (!string.IsNullOrEmpty(stringFormat))
             {
-                // ReSharper disable once RedundantCast
-                return _attributeFormatParser.AttributesFormat(stringFormat, ((IDictionary<string, object?>)obj.Attributes).ToDictionary(x => x.Key, x => x.Value));
+                return _attributeFormatParser.AttributesFormat(stringFormat, obj.Attributes.ToDictionary(x => x.Key, x => x.Value));
             }
 
             return obj.DisplayName;
