@@ -108,7 +108,7 @@ namespace Welletec.Pilot.SDK.Controls3.ObjectCardView.ReferenceBook
             var children = unit.Children.Select(repository.GetOrganisationUnit).ToList();
 
             // Последовательность элементов в справочнике такая же, как в профайле
-            var sortedChildren = children.OrderBy(c => !c.IsPosition).Select(e => e);
+            var sortedChildren = children.OrderBy(c => !c.IsPosition);
             return sortedChildren;
         }
 

@@ -78,18 +78,17 @@ namespace Welletec.Pilot.SDK.Controls3.ObjectCardView.ReferenceBook
                 return;
             }
 
-            var obj = value;
-            var match = _filter.Matches(obj.Type.Id);
+            var match = _filter.Matches(value.Type.Id);
             if (match)
             {
-                _loaded[value.Id] = obj;
+                _loaded[value.Id] = value;
             }
 
             var pending = _toLoad.TryRemove(value.Id, out dummy);
 
-            if (match && ChildrenFilters.GetChildrenForListView(obj, _repository).Any())
+            if (match && ChildrenFilters.GetChildrenForListView(value, _repository).Any())
             {
-                var toLoad = ChildrenFilters.GetChildrenForListView(obj, _repository).ToList();
+                var toLoad = ChildrenFilters.GetChildrenForListView(value, _repository).ToList();
                 foreach (var id in toLoad)
                 {
                     _toLoad[id] = 0;
