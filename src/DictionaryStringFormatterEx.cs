@@ -8,13 +8,13 @@ namespace Welletec.Pilot.SDK.Controls3
 {
     public static class DictionaryStringFormatterEx
     {
-        public static string Format(this string format, IReadOnlyDictionary<string, object> attributes, IFormatProvider defaulfFormatProvider, bool allowSkipMissingAttributes = true)
+        public static string Format(this string format, IReadOnlyDictionary<string, object> attributes, IFormatProvider defaultFormatProvider, bool allowSkipMissingAttributes = true)
         {
             var builder = new StringBuilder(format);
 
             var parameters = Regex.Matches(format, @"\{(.+?)\}")
                 .Cast<Match>()
-                .Select(matche => matche.Groups[1].Value)
+                .Select(match => match.Groups[1].Value)
                 .ToList();
 
             foreach (var parameter in parameters)
@@ -23,20 +23,20 @@ namespace Welletec.Pilot.SDK.Controls3
                 if (parts.Length == 0)
                     continue;
 
-                var attrValue = attributes.ContainsKey(parts[0]) && attributes[parts[0]] != null ? attributes[parts[0]] : allowSkipMissingAttributes ? (object)string.Empty : null;
+                var attrValue = attributes.ContainsKey(parts[0]) && attributes[parts[0]] != null ? attributes[parts[0]] : allowSkipMissingAttributes ? string.Empty : null;
 
                 if (attrValue == null)
                     return string.Empty;
 
-                var formatatble = attrValue as IFormattable;
+                var formattable = attrValue as IFormattable;
 
                 var replaceKey = "{" + parameter + "}";
 
                 var formatStr = parts.Length == 2 ? parts[1] : string.Empty;
 
-                if (formatatble != null)
+                if (formattable != null)
                 {
-                    builder.Replace(replaceKey, formatatble.ToString(formatStr, defaulfFormatProvider));
+                    builder.Replace(replaceKey, formattable.ToString(formatStr, defaultFormatProvider));
                 }
                 else
                 {
