@@ -36,7 +36,7 @@ namespace Welletec.Pilot.SDK.Controls3.Tools
 
                     int numberCompare = number1.CompareTo(number2);
                     if (numberCompare != 0) return numberCompare;
-                    // if numbers are the same length, count lesser when it starts with 0 (2 = 02)
+                    // if numbers have the same value, count lesser when it starts with 0 (2 = 02)
                     numberCompare = index2.CompareTo(index1);
                     if (numberCompare != 0) return numberCompare;
                 }
