@@ -247,7 +247,7 @@ namespace Welletec.Pilot.SDK.Controls3.ObjectCardView
                     .WithOkButtonCaption("Ok")
                     .WithParentWindow(GetActiveWindow());
 
-                var persons = _dialogService.ShowPositionSelectorDialog(positions).Select(x => GetEffectiveAttributeTitle(x.Id));
+                var persons = _dialogService.ShowPositionSelectorDialog(positions).Select(x => GetEffectiveAttributeTitle(x.Id)).ToList();
                 if (!persons.Any())
                     return;
 
